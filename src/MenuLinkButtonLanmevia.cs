@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MenuLinkButtonLanmevia : MenuButton 
+{
+
+    public override void OnClick()
+	{
+        // Opens the page through the hosting browser page; this works only in web player builds.
+        Application.ExternalEval("window.open('http://games-portal.example/','Lanmevia')");
+	}
+
+}
