@@ -1,0 +1,45 @@
+// The start: plays the engine's part for the game. It loads the scene named by the argument (menu, game or
+// idnet), runs the frames and hands on the user's input, one command a line, each running at least one frame.
+using System;
+using System.Globalization;
+using UnityEngine;
+
+Scenes.Register();
+Host.LoadScene(args.Length > 0 ? args[0] : "menu");
+Host.Frame();
+string line;
+while (!Host.HasQuit && (line = Console.ReadLine()) != null)
+{
+    string[] words = line.Trim().Split(' ', 2);
+    string rest = words.Length > 1 ? words[1] : "";
+    string[] numbers = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+    float Number(int i) => float.Parse(numbers[i], CultureInfo.InvariantCulture);
+    switch (words[0])
+    {
+        case "click": Host.Click(Number(0), Number(1)); break;
+        case "press": Host.Press(Number(0), Number(1)); break;
+        case "move": Host.Move(Number(0), Number(1)); break;
+        case "release": Host.Release(); break;
+        case "type": Host.Type(rest); break;
+        case "trigger": Host.Trigger(rest); break;
+        case "quit": Application.Quit(); break;
+        case "wait":
+            for (float left = Number(0); left > 0; left -= 1 / 60f)
+                Host.Frame();
+            break;
+        case "screen":
+            Host.Frame();
+            foreach (Drawn drawn in Host.Drawn)
+                Console.WriteLine(drawn);
+            continue;
+        default:
+            Console.WriteLine("commands: click X Y, press X Y, move X Y, release, type TEXT, wait SECONDS, trigger NAME, screen, quit");
+            break;
+    }
+    Host.Frame();
+}
+if (!Host.HasQuit)
+{
+    Application.Quit();
+    Host.Frame();
+}
