@@ -50,28 +50,38 @@ public class AdManager : ALRORIOSingleton<AdManager>
 
     void Start()
 	{
-
+		if (bannerEnabled)
+			ShowBanner();
+		if (InterstitialOnStartup)
+			DisplayInterstitial();
+		if (MoreGamersBanners)
+			LoadMoreGamersBanner();
 	}
 	
 	public void ShowBanner()
 	{
-		
+		if (bannerEnabled)
+			AdNetwork.ShowBanner(Application.platform == RuntimePlatform.Android ? androidBannerUnitId : iosBannerUnitId, bannerType.ToString(), bannerLocation.ToString());
 	}
 
     public void LoadMoreGamersBanner()
     {
-
+        AdNetwork.LoadMoreGamersBanner(false);
+        if (MoreGamersSquare)
+            AdNetwork.LoadMoreGamersBanner(true);
+        ALRORIOSingleton<AnalyticsManager>.I.MoreGamersEvent(MoreGamersSquare ? "Banner and Square" : "Banner");
     }
 
 
     public void HideBanner()
 	{
-	
+		AdNetwork.HideBanner();
 	}
 
 	public void DisplayInterstitial()
 	{
-
+		if (interstitialEnabled)
+			AdNetwork.ShowInterstitial(Application.platform == RuntimePlatform.Android ? androidInterstitialUnitId : iosInterstitialUnitId);
 	}
 
 	/// <summary>

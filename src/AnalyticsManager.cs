@@ -12,15 +12,19 @@ public class AnalyticsManager : ALRORIOSingleton<AnalyticsManager>
 	/// </summary>
 	void NewEvent(string s)
 	{
-	
+		if (!disable)
+			googleAnalytics.LogEvent(s, 0);
 	}
 	void NewEvent(string s, int n)
 	{
-	
+		if (!disable)
+			googleAnalytics.LogEvent(s, n);
 	}
 	void LogTime(string s, float n)
 	{
-		
+		// n is in seconds; the timing is sent in milliseconds.
+		if (!disable)
+			googleAnalytics.LogTiming(s, (long)(n * 1000));
 	}
 	
 	public void Init()

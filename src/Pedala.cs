@@ -45,8 +45,26 @@ public abstract class Pedala : MenuTexture
 		return BeingHeld;
 	}
 	
+	/// <summary>
+	/// Held while a touch, or with no touch the held left mouse button, lies inside Positiont.
+	/// </summary>
 	public override void Draw ()
 	{
-		
+		BeingHeld = false;
+		for (int i = 0; i < Input.touchCount; i++)
+		{
+			Vector2 touch = Input.GetTouch(i).position;
+			BeingHeld |= Positiont.Contains( new Vector2( touch.x, Screen.height - touch.y ) );
+		}
+		if (Input.touchCount == 0 && Input.GetMouseButton(0))
+			BeingHeld = Positiont.Contains( new Vector2( Input.mousePosition.x, Screen.height - Input.mousePosition.y ) );
+
+		Color oldColor = GUI.color;
+		if (BeingHeld)
+			GUI.color = new Color( oldColor.r, oldColor.g, oldColor.b, AlphaWhenPressedValue );
+		else if (AlphaWhenNotPressed)
+			GUI.color = new Color( oldColor.r, oldColor.g, oldColor.b, AlphaWhenNotPressedValue );
+		base.Draw ();
+		GUI.color = oldColor;
 	}
 }

@@ -66,6 +66,81 @@ public class SteeringWheel : ALRORIOSingleton<SteeringWheel>
         Start();
     }
 
+    /// <summary>
+    /// A touch, or with no touch the left mouse button, that begins inside the wheel holds it. While held,
+    /// the change of the pointer's angle around the centre turns the wheel; let go, it turns back to 0.
+    /// </summary>
+    void Update()
+    {
+        if (!wheelBeingHeld)
+        {
+            for (int i = 0; i < Input.touchCount && !wheelBeingHeld; i++)
+            {
+                Touch touch = Input.GetTouch(i);
+                if (touch.phase == TouchPhase.Began && HoldAt(touch.position))
+                    touchId = touch.fingerId;
+            }
+            if (Input.touchCount == 0 && Input.GetMouseButtonDown(0))
+                HoldAt(Input.mousePosition);
+            if (!wheelBeingHeld)
+                wheelAngle = Mathf.MoveTowards(wheelAngle, 0, wheelFreeSpeed * Time.deltaTime);
+            return;
+        }
+
+        Vector2 pointer = Input.mousePosition;
+        bool held = touchId < 0 && Input.GetMouseButton(0);
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            Touch touch = Input.GetTouch(i);
+            if (touch.fingerId == touchId && touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
+            {
+                pointer = touch.position;
+                held = true;
+            }
+        }
+        if (!held)
+        {
+            wheelBeingHeld = false;
+            touchId = -1;
+            return;
+        }
+
+        // Turning the pointer clockwise turns the wheel to positive angles, as the GUI rotation draws them.
+        float angle = PointerAngle(pointer);
+        wheelAngle = Mathf.Clamp(wheelAngle + Mathf.DeltaAngle(angle, wheelTempAngle), -maximumAngle, maximumAngle);
+        wheelTempAngle = angle;
+    }
+
+    bool HoldAt(Vector2 pointer)
+    {
+        // The pointer's y counts from the bottom, wheelPosition's from the top.
+        if (wheelPosition.Contains(new Vector2(pointer.x, Screen.height - pointer.y)))
+        {
+            wheelBeingHeld = true;
+            wheelTempAngle = PointerAngle(pointer);
+        }
+        return wheelBeingHeld;
+    }
+
+    float PointerAngle(Vector2 pointer)
+    {
+        return Mathf.Atan2(pointer.y - wheelCenter.y, pointer.x - wheelCenter.x) * Mathf.Rad2Deg;
+    }
+
+    void OnGUI()
+    {
+        if (!ALRORIOSingleton<GameManager>.I.inGame || wheelTexture == null)
+            return;
+
+        Matrix4x4 oldMatrix = GUI.matrix;
+        Color oldColor = GUI.color;
+        GUI.color = new Color(1, 1, 1, wheelBeingHeld ? alphaWhenPressedValue : alphaWhenNotPressed ? alphaWhenNotPressedValue : 1);
+        GUIUtility.RotateAroundPivot(wheelAngle, wheelPosition.center + deltaPivot);
+        GUI.DrawTexture(wheelPosition, wheelTexture);
+        GUI.matrix = oldMatrix;
+        GUI.color = oldColor;
+    }
+
     public bool IsPressed()
     {
         return wheelBeingHeld;

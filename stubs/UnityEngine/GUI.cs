@@ -28,13 +28,13 @@ namespace UnityEngine
             enabled = true;
         }
 
+        // The rect on the screen: its centre moved by the matrix, its size scaled; a turn is kept as the angle.
         internal static Rect Record(string kind, Rect r, string text)
         {
-            Vector2 a = matrix.MultiplyPoint(r.position), b = matrix.MultiplyPoint(new Vector2(r.xMax, r.y));
-            Vector2 c = matrix.MultiplyPoint(new Vector2(r.x, r.yMax)), d = matrix.MultiplyPoint(new Vector2(r.xMax, r.yMax));
-            float x = Mathf.Min(Mathf.Min(a.x, b.x), Mathf.Min(c.x, d.x)), y = Mathf.Min(Mathf.Min(a.y, b.y), Mathf.Min(c.y, d.y));
-            Rect s = new Rect(x, y, Mathf.Max(Mathf.Max(a.x, b.x), Mathf.Max(c.x, d.x)) - x, Mathf.Max(Mathf.Max(a.y, b.y), Mathf.Max(c.y, d.y)) - y);
-            Host.Drawn.Add(new Drawn { Kind = kind, Rect = s, Text = text, Enabled = enabled, Alpha = color.a, Angle = Mathf.Atan2(matrix.m10, matrix.m00) * Mathf.Rad2Deg });
+            Vector2 c = matrix.MultiplyPoint(r.center), w = matrix.MultiplyVector(new Vector3(r.width, 0, 0)), h = matrix.MultiplyVector(new Vector3(0, r.height, 0));
+            float width = (float)System.Math.Sqrt(w.x * w.x + w.y * w.y), height = (float)System.Math.Sqrt(h.x * h.x + h.y * h.y);
+            Rect s = new Rect(c.x - width / 2, c.y - height / 2, width, height);
+            Host.Drawn.Add(new Drawn { Kind = kind, Rect = s, Text = text, Enabled = enabled, Alpha = color.a, Angle = Mathf.Atan2(w.y, w.x) * Mathf.Rad2Deg });
             return s;
         }
 

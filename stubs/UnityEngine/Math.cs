@@ -96,9 +96,6 @@ namespace UnityEngine
 
         Matrix4x4(float[] values) { m = values; }
 
-        public float m00 { get { return m[0]; } }
-        public float m10 { get { return m[4]; } }
-
         public static Matrix4x4 identity { get { return new Matrix4x4(new float[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 }); } }
 
         public static Matrix4x4 TRS(Vector3 p, Quaternion q, Vector3 s)
