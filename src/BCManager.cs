@@ -79,6 +79,7 @@ public class BCManager : MonoBehaviour
 	/// <param name="bc">Bc.</param>
 	private static void StartBc (BC bc)
 	{
+		Running.Add (bc);
 		CreateAndStartBCMB (bc);
 	}
 

@@ -302,9 +302,8 @@ public class Menu : MonoBehaviour
 	public static Rect TransformRect( Matrix4x4 m, Rect rect )
 	{
 		Vector2 newPos = TransformPoint( m, rect.position );
-		// The size goes through MultiplyPoint too, so it picks up the anchor offset as well as the
-		// scale.
-		Vector2 newSize = TransformPoint( m, rect.size );
+		// The size is only scaled; the anchor offset applies to the position alone.
+		Vector2 newSize = m.MultiplyVector( rect.size );
 		
 		return new Rect( newPos.x, newPos.y, newSize.x, newSize.y );
 	}

@@ -7,9 +7,18 @@ public class MenuExitButton : MenuButton
 	[HideInInspector]
 	string backMenu = "Main";
 
+    /// <summary>
+    /// While another screen shows, keeps its name and whether a round runs, for ReturnMenu.
+    /// </summary>
     void Update()
 	{
-        
+        MenuScreen active = this.Menu.ActiveMenuScreen;
+        if (active == null || active.transform == transform.parent)
+            return;
+
+        backMenu = active.name;
+        if (ALRORIOSingleton<GameManager>.I != null)
+            wasInGame = ALRORIOSingleton<GameManager>.I.inGame;
     }
     
 	public override void OnClick()
@@ -21,8 +30,7 @@ public class MenuExitButton : MenuButton
 	}
 	
 	/// <summary>
-	/// Returns to backMenu and restores the inGame flag; wasInGame is only ever false here, so this
-	/// leaves the game out of play.
+	/// Returns to the screen shown before the exit screen and restores whether a round ran.
 	/// </summary>
 	public void ReturnMenu()
 	{

@@ -6,10 +6,6 @@ public class RotateObject : MonoBehaviour
 {
 	public float rotateSpeed = 25;
 
-	void Start() {
-		// Overwrites any inspector value, so the spin is always 25 degrees per second around Y.
-		rotateSpeed = 25f;
-	}
     public void Update()
     {
 

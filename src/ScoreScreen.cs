@@ -27,13 +27,12 @@ public class ScoreScreen : ALRORIOSingleton<ScoreScreen>
         Kiz10ApiManager.I.SubmitScore("LC01", (P_Levels.I.LevelUnlockedCnt*5)+(ScoreAfterRound/100));
 
         // Each frame adds 2% of what remains, so the shown value eases toward the target; a zero
-        // or negative round score skips the loop.
-        while (amount > 0)
+        // or negative round score skips the loop. The count-up ends once what remains can no
+        // longer change the shown number, e.g. 1000 after roughly 375 frames.
+        while (amount > 0 && (current + amount).ToString("000") != current.ToString("000"))
 		{
 			yield return new WaitForEndOfFrame();
-			// The remainder shrinks geometrically, e.g. 1000 leaves about 0.5 after roughly 375
-			// frames and under one float step much later, so the loop can run a long time before
-			// amount reaches zero.
+			// The remainder shrinks geometrically, so it alone would never reach zero.
 			float add = amount * 0.02f;
 			
 			current += add;
