@@ -52,9 +52,7 @@ public class ControlsTests : SceneTest
     [Fact]
     public void DraggingTheWheelTurnsItWithinTheMaximumAndLettingGoTurnsItBack()
     {
-        Load("menu");
-        Click("Play");
-        Click("1");
+        StartLevelOne();
         Host.Press(148, 460);
         Frames(1);
         Assert.True(SteeringWheel.I.IsPressed());
@@ -80,9 +78,7 @@ public class ControlsTests : SceneTest
     [Fact]
     public void HoldingThePedalPressesIt()
     {
-        Load("menu");
-        Click("Play");
-        Click("1");
+        StartLevelOne();
         Host.Press(1160, 600);
         Frames(1);
         Assert.True(PedalaGas.I.IsPressed());

@@ -49,9 +49,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void LevelsButtonActsOnlyInAGame()
     {
-        Load("menu");
-        Click("Play");
-        Click("1");
+        StartLevelOne();
         Click("Levels");
         Assert.Equal("Levels", ActiveScreen);
         Assert.False(GameManager.I.inGame);
@@ -100,9 +98,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void BackFromTheExitScreenReturnsToTheRunningRoundAndQuitEndsTheGame()
     {
-        Load("menu");
-        Click("Play");
-        Click("1");
+        StartLevelOne();
         Click("Exit");
         Assert.Equal("Exit", ActiveScreen);
         Click("Back");

@@ -42,6 +42,15 @@ public abstract class SceneTest : IDisposable
             Host.Frame(deltaTime);
     }
 
+    // Opens the level list of the menu scene and starts level 1.
+    protected static void StartLevelOne()
+    {
+        Host.LoadScene("menu");
+        Frames(1);
+        Click("Play");
+        Click("1");
+    }
+
     // Runs frames until the condition holds, for answers that come from another thread.
     protected static void WaitFor(Func<bool> condition)
     {
