@@ -10,6 +10,7 @@ namespace UnityEngine
         public static GUISkin skin = new GUISkin();
         internal static Vector2 pressAt;
         internal static string typed = "";
+        internal static bool erase;
         static bool clickUsed, focused;
         static Rect focus;
 
@@ -29,12 +30,12 @@ namespace UnityEngine
         }
 
         // The rect on the screen: its centre moved by the matrix, its size scaled; a turn is kept as the angle.
-        internal static Rect Record(string kind, Rect r, string text)
+        internal static Rect Record(string kind, Rect r, string text, string style = null)
         {
             Vector2 c = matrix.MultiplyPoint(r.center), w = matrix.MultiplyVector(new Vector3(r.width, 0, 0)), h = matrix.MultiplyVector(new Vector3(0, r.height, 0));
             float width = (float)System.Math.Sqrt(w.x * w.x + w.y * w.y), height = (float)System.Math.Sqrt(h.x * h.x + h.y * h.y);
             Rect s = new Rect(c.x - width / 2, c.y - height / 2, width, height);
-            Host.Drawn.Add(new Drawn { Kind = kind, Rect = s, Text = text, Enabled = enabled, Alpha = color.a, Angle = Mathf.Atan2(w.y, w.x) * Mathf.Rad2Deg });
+            Host.Drawn.Add(new Drawn { Kind = kind, Rect = s, Text = text, Style = style, Enabled = enabled, Alpha = color.a, Angle = Mathf.Atan2(w.y, w.x) * Mathf.Rad2Deg });
             return s;
         }
 
@@ -54,7 +55,10 @@ namespace UnityEngine
 
         public static bool Button(Rect position, string text, GUIStyle style)
         {
-            return Clicked(Record("Button", position, string.IsNullOrEmpty(text) && style != null ? Name(style.normal.background) : text));
+            string background = style != null ? Name(style.normal.background) : null;
+            if (string.IsNullOrEmpty(text) && style != null)
+                return Clicked(Record("Button", position, background));
+            return Clicked(Record("Button", position, text, background));
         }
 
         public static bool Button(Rect position, Texture image, GUIStyle style) { return Clicked(Record("Button", position, Name(image))); }
@@ -76,7 +80,7 @@ namespace UnityEngine
             return Field("PasswordField", position, password, new string(maskChar, password.Length));
         }
 
-        // A pressed field takes the keyboard focus and gets what the host types next.
+        // A pressed field takes the keyboard focus and gets what the host types next; an erase empties it first.
         static string Field(string kind, Rect position, string text, string shown)
         {
             Rect s = Record(kind, position, shown);
@@ -85,10 +89,11 @@ namespace UnityEngine
                 focus = s;
                 focused = true;
             }
-            if (enabled && focused && focus.Equals(s) && typed.Length > 0)
+            if (enabled && focused && focus.Equals(s) && (erase || typed.Length > 0))
             {
-                text += typed;
+                text = (erase ? "" : text) + typed;
                 typed = "";
+                erase = false;
             }
             return text;
         }
