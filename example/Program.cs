@@ -27,9 +27,7 @@ while (!Host.HasQuit && (line = Console.ReadLine()) != null)
         case "type": Host.Type(rest); break;
         case "erase": Host.Erase(); break;
         case "trigger":
-            if (GameObject.Find(rest))
-                Host.Trigger(rest);
-            else
+            if (!Host.Trigger(rest))
                 Console.WriteLine("no object is named " + rest);
             break;
         case "quit": Application.Quit(); break;

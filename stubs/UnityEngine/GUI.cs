@@ -56,7 +56,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             string background = style != null ? Name(style.normal.background) : null;
-            if (string.IsNullOrEmpty(text) && style != null)
+            if (string.IsNullOrEmpty(text) && background != null)
                 return Clicked(Record("Button", position, background));
             return Clicked(Record("Button", position, text, background));
         }
