@@ -78,7 +78,8 @@ public class ScoreSystem : MonoBehaviour {
 
         totalScoreNew = totalScore + scoreDiff;
 
-        PlayerPrefs.SetInt("LevelGui-" + P_Levels.I.CurrentLevelNum, amount);     
+        // The level keeps its best score, so a worse round leaves it as it was.
+        PlayerPrefs.SetInt("LevelGui-" + P_Levels.I.CurrentLevelNum, previousScore + scoreDiff);     
         PlayerPrefs.SetInt("TotalScore", totalScoreNew);
 
         Debug.Log("Score new: " + totalScoreNew + ", score: " + totalScore + ", amount: " + amount + ", prev score:" + previousScore);

@@ -23,9 +23,10 @@ public class RoundTests : SceneTest
         Assert.False(Logged("EARN10000"));
         score.CalculateEndOfRoundScore(7000);
         Assert.Equal(8100, PlayerPrefs.GetInt("TotalScore"));
-        score.CalculateEndOfRoundScore(9100);
-        Assert.Equal(10200, PlayerPrefs.GetInt("TotalScore"));
-        Assert.Equal(10200, PlayerPrefs.GetInt("TotalScoreAllTime"));
+        Assert.Equal(8100, PlayerPrefs.GetInt("LevelGui-1"));
+        score.CalculateEndOfRoundScore(10100);
+        Assert.Equal(10100, PlayerPrefs.GetInt("TotalScore"));
+        Assert.Equal(10100, PlayerPrefs.GetInt("TotalScoreAllTime"));
         Assert.True(Logged("ExternalCall Kiz10API.submitAchievProgress(EARN10000, 1)"));
     }
 
