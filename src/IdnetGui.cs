@@ -628,6 +628,9 @@ public class IdnetGui : MonoBehaviour
 
     public class ClosingState : GuiState
     {
+        private Coroutine closing;
+
+
         public ClosingState ( IdnetGui gui ) : base( gui )
         {
         }
@@ -648,7 +651,16 @@ public class IdnetGui : MonoBehaviour
             this.Gui.StatusText += ". Closing";
             // Unlocks the window so the closing message is drawn without the loading image.
             this.Gui.Interactable = true;
-            this.Gui.StartCoroutine( CR_MoveToClosedState( ) );
+            this.closing = this.Gui.StartCoroutine( CR_MoveToClosedState( ) );
+        }
+
+
+        /// <summary>
+        /// Stops the count-down, so a window opened while closing is not closed by it.
+        /// </summary>
+        protected override void Exit ( )
+        {
+            this.Gui.StopCoroutine( this.closing );
         }
 
 

@@ -80,6 +80,12 @@ namespace UnityEngine
             return c;
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.done = true;
+            Host.coroutines.Remove(routine);
+        }
+
         // Stopped coroutines are dropped, not disposed: their enumerators can be run again from the last yield.
         public void StopAllCoroutines()
         {
