@@ -35,9 +35,13 @@ public class JSON_CrossPromo : MenuTexture {
 			//Now downlod the image.
 			WWW wwwImage = new WWW(promo_image);
 			yield return wwwImage;
-			BackgroundTemp= wwwImage.texture;
-			// The feed link replaces the inspector Link only after the image download finishes.
-			ProcessPromos(www.text, BackgroundTemp);
+			if(wwwImage.error == null) {
+				BackgroundTemp= wwwImage.texture;
+				// The feed link replaces the inspector Link only after the image download succeeds.
+				ProcessPromos(www.text, BackgroundTemp);
+			} else {
+				Debug.Log("ERROR: " + wwwImage.error);
+			}
 		} else {
 			Debug.Log("ERROR: " + www.error);
 		}     
