@@ -94,6 +94,7 @@ public class VehicleSelection : ALRORIOSingleton<VehicleSelection> {
 			// Indices advance before the camera moves, so during the move currentVehicleIndex
 			// already names the destination. The start and end positions were captured as
 			// arguments and do not change.
+			moving = true;
 			SwitchToNextVehicle(); //Switch to the next vehicle
 			float i = 0.0f;
 			// time is the move's duration in seconds. For example, 0.45 gives a rate of about 2.22
@@ -108,14 +109,15 @@ public class VehicleSelection : ALRORIOSingleton<VehicleSelection> {
 				// One step per frame.
 				yield return new WaitForEndOfFrame();
 			}
-
+			moving = false;
 	}
 
 	/// <summary>
 	/// This function is used to start the movement process to make the camera move to the next vehicle
 	/// </summary>
 	public void SelectNextVehicle() {
-		// Each call starts its own move coroutine.
+		// A call while the camera is still moving is ignored.
+		if (moving) return;
 		StartCoroutine(MoveObject(vehicleSelectionCam.transform, camPositions[currentVehicleIndex].position, camPositions[nextVehicleIndex].position, camMoveSpeed));  //Start coroutine to start moving the camera
 	}
 
