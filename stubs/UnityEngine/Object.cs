@@ -90,8 +90,7 @@ namespace UnityEngine
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in Host.coroutines.FindAll(c => c.owner == this))
-                c.done = true;
-            Host.coroutines.RemoveAll(c => c.owner == this);
+                StopCoroutine(c);
         }
     }
 
