@@ -33,7 +33,7 @@ public class SteeringWheel : ALRORIOSingleton<SteeringWheel>
     {
         float scale = Menu.getScale();
         // The int cast drops fractions, so the wheel size is a whole pixel count.
-        wheelSize = (int)((float)wheelSize * scale);
+        wheelSize = (int)(wheelSize * scale);
         
         wheelBeingHeld = false;
         // The rect uses GUI coordinates with y measured from the top. With a height of 1080, scale
