@@ -61,7 +61,7 @@ public class JSON_CrossPromo : MenuTexture {
 			Debug.LogError("Assign a texture in inspector for JSON_CrossPromo");
 			return;
 		}
-		if (GUI.Button (new Rect (Position.x, Position.y, Position.width, Position.height),BackgroundTemp, "label")) {
+		if (GUI.Button (Position,BackgroundTemp, "label")) {
 			OnClick ();
 		}
 	}
