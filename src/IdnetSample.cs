@@ -11,7 +11,7 @@ public class IdnetSample : MonoBehaviour
     /// <summary>
     /// Twice BORDER, used to inset both sides of the area.
     /// </summary>
-    private const int BORDER_X2 = 20;
+    private const int BORDER_X2 = BORDER * 2;
     private const int BOX_WIDTH = 300;
     private const int BOX_HEIGHT_SMALL = 110;
     private const float BUTTON_HEIGHT = 30;
