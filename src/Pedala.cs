@@ -22,10 +22,10 @@ public abstract class Pedala : MenuTexture
 	private bool BeingHeld;
 	
 	// Our position transformed based on the alignment.
-	protected Rect Positiont;
+	protected Rect TransformedPosition;
 	
 	/// <summary>
-	/// Positiont is computed once here, so a later change of screen size is not reflected until
+	/// TransformedPosition is computed once here, so a later change of screen size is not reflected until
 	/// Init runs again.
 	/// </summary>
 	public override void Init ()
@@ -34,7 +34,7 @@ public abstract class Pedala : MenuTexture
 		
 		// We need to transform our rectangle (draw area) 
 		// based on the user selected alignment.
-		Positiont = Menu.TransformRect( Position, Alignment );
+		TransformedPosition = Menu.TransformRect( Position, Alignment );
 	}
 	
 	/// <summary>
@@ -46,7 +46,7 @@ public abstract class Pedala : MenuTexture
 	}
 	
 	/// <summary>
-	/// Held while a touch, or with no touch the held left mouse button, lies inside Positiont.
+	/// Held while a touch, or with no touch the held left mouse button, lies inside TransformedPosition.
 	/// </summary>
 	public override void Draw ()
 	{
@@ -54,10 +54,10 @@ public abstract class Pedala : MenuTexture
 		for (int i = 0; i < Input.touchCount; i++)
 		{
 			Vector2 touch = Input.GetTouch(i).position;
-			BeingHeld |= Positiont.Contains( new Vector2( touch.x, Screen.height - touch.y ) );
+			BeingHeld |= TransformedPosition.Contains( new Vector2( touch.x, Screen.height - touch.y ) );
 		}
 		if (Input.touchCount == 0 && Input.GetMouseButton(0))
-			BeingHeld = Positiont.Contains( new Vector2( Input.mousePosition.x, Screen.height - Input.mousePosition.y ) );
+			BeingHeld = TransformedPosition.Contains( new Vector2( Input.mousePosition.x, Screen.height - Input.mousePosition.y ) );
 
 		Color oldColor = GUI.color;
 		if (BeingHeld)
