@@ -6,9 +6,7 @@ public class MainMenuFacebookButton : MenuButton
     {
         // Once the stored "facebook" flag is positive the button is no longer drawn, so it cannot
         // be clicked either.
-        bool keyWasPressed1 = PlayerPrefs.GetInt("facebook", 0) > 0;
-		
-		if (keyWasPressed1)
+		if (PlayerPrefs.GetInt("facebook", 0) > 0)
 			return;
 
         base.OnDraw();

@@ -6,9 +6,7 @@ public class MainMenuTwitterButton : MenuButton
     {
         // Once the stored "twitter" flag is positive the button is no longer drawn, so it cannot
         // be clicked either.
-        bool keyWasPressed1 = PlayerPrefs.GetInt("twitter", 0) > 0;
-		
-		if (keyWasPressed1)
+		if (PlayerPrefs.GetInt("twitter", 0) > 0)
 			return;
 
         base.OnDraw();
