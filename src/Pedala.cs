@@ -25,8 +25,8 @@ public abstract class Pedala : MenuTexture
 	protected Rect TransformedPosition;
 	
 	/// <summary>
-	/// TransformedPosition is computed once here, so a later change of screen size is not reflected until
-	/// Init runs again.
+	/// TransformedPosition is computed once here, so a later change of screen size is not reflected
+	/// until Init runs again.
 	/// </summary>
 	public override void Init ()
 	{
@@ -46,7 +46,8 @@ public abstract class Pedala : MenuTexture
 	}
 	
 	/// <summary>
-	/// Held while a touch, or with no touch the held left mouse button, lies inside TransformedPosition.
+	/// Held while a touch, or with no touch the held left mouse button, lies inside
+	/// TransformedPosition.
 	/// </summary>
 	public override void Draw ()
 	{
